@@ -1,0 +1,15 @@
+namespace SoldeVex.PriveBex.Data.Access
+{
+    public enum WhereClauseOperator
+    {
+        Equal,
+        GreaterThan,
+        GreaterThanOrEqual,
+        LessThan,
+        LessThanOrEqual,
+        Like,
+        Not,
+        LessEqualThan = LessThanOrEqual,
+        GreaterEqualThan = GreaterThanOrEqual
+    }
+}
