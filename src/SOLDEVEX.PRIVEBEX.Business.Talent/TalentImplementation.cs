@@ -37,8 +37,8 @@ namespace SoldeVex.PriveBex.Business.Talent
             param.Add("0ObjectID", Job);
             param.Add("0ObjectClass", "J");
             param.Add("0QualType", "0003");
-            param.Add("3StartDate", strToday);
-            param.Add("5EndDate", strToday);
+            param.Add("4StartDate", strToday);
+            param.Add("2EndDate", strToday);
 
             IEnumerable<Dictionary<string, object>> JobQualList = TalentParam.Instance.GetData("PHROM0008", param, MenuId, Token, ref Message);
 
@@ -53,15 +53,15 @@ namespace SoldeVex.PriveBex.Business.Talent
 
             param.Clear();
             param.Add("0EmployeeID", EmpID);
-            param.Add("3StartDate", strToday);
-            param.Add("5EndDate", strToday);
+            param.Add("4StartDate", strToday);
+            param.Add("2EndDate", strToday);
 
             IEnumerable<Dictionary<string, object>> EmployeeData = TalentParam.Instance.GetData("PHRPA0001", param, MenuId, Token, ref Message);
 
             param.Clear();
             param.Add("0EmployeeID", EmpID);
-            param.Add("3StartDate", strToday);
-            param.Add("5EndDate", strToday);
+            param.Add("4StartDate", strToday);
+            param.Add("2EndDate", strToday);
 
             IEnumerable<Dictionary<string, object>> EmployeeQualList = TalentParam.Instance.GetData("PHRPA0045", param, MenuId, Token, ref Message);
 
@@ -70,8 +70,8 @@ namespace SoldeVex.PriveBex.Business.Talent
                 param.Clear();
                 param.Add("0ObjectID", item["Qualification"].ToString());
                 param.Add("0ObjectClass", "Q");
-                param.Add("3StartDate", strToday);
-                param.Add("5EndDate", strToday);
+                param.Add("4StartDate", strToday);
+                param.Add("2EndDate", strToday);
 
                 IEnumerable<Dictionary<string, object>> QualificationList = TalentParam.Instance.GetData("PHROM0001", param, MenuId, Token, ref Message);
                 var ClassDescription = QualificationList.FirstOrDefault() != null ? QualificationList.FirstOrDefault()["ObjectDescription"].ToString() : "";
@@ -84,8 +84,8 @@ namespace SoldeVex.PriveBex.Business.Talent
 
                 param.Clear();
                 param.Add("0ObjectID", item["Qualification"].ToString());
-                param.Add("3StartDate", strToday);
-                param.Add("5EndDate", strToday);
+                param.Add("4StartDate", strToday);
+                param.Add("2EndDate", strToday);
                 QualificationDetail = TalentParam.Instance.GetData("PHROM0027", param, MenuId, Token, ref Message);
 
                 var QDetail = QualificationDetail.Where(a => a["ObjectID"].ToString() == item["Qualification"].ToString()
@@ -164,14 +164,14 @@ namespace SoldeVex.PriveBex.Business.Talent
             if (!string.IsNullOrWhiteSpace(Organization)) { param.Add("0Organization", Organization.ToString()); }
             if (!string.IsNullOrWhiteSpace(PayrollGroup)) { param.Add("0PayrollGroup", PayrollGroup.ToString()); }
             if (!string.IsNullOrWhiteSpace(JobEmployee)) { param.Add("0Job", JobEmployee.ToString()); }
-            param.Add("3StartDate", strToday);
-            param.Add("5EndDate", strToday);
+            param.Add("4StartDate", strToday);
+            param.Add("2EndDate", strToday);
             IEnumerable<Dictionary<string, object>> EmployeeList = TalentParam.Instance.GetData("PHRPA0002", param, MenuId, Token, ref Message);
 
             // get data job
             param.Clear();
-            param.Add("3StartDate", strToday);
-            param.Add("5EndDate", strToday);
+            param.Add("4StartDate", strToday);
+            param.Add("2EndDate", strToday);
             if (!string.IsNullOrWhiteSpace(JobLevel)) { param.Add("0JobLevel", JobLevel); }
             if (!string.IsNullOrWhiteSpace(JobFamily)) { param.Add("0JobFamily", JobFamily); }
             if (!string.IsNullOrWhiteSpace(JobFunction)) { param.Add("0JobFunction", JobFunction); }
@@ -189,8 +189,8 @@ namespace SoldeVex.PriveBex.Business.Talent
             if (!string.IsNullOrWhiteSpace(PayType)) { param.Add("0PayrollType", PayType.ToString()); }
             if (!string.IsNullOrWhiteSpace(PayArea)) { param.Add("0PayrollArea", PayArea.ToString()); }
             if (!string.IsNullOrWhiteSpace(PayClass)) { param.Add("0PayrollClass", PayClass.ToString()); }
-            param.Add("3StartDate", strToday);
-            param.Add("5EndDate", strToday);
+            param.Add("4StartDate", strToday);
+            param.Add("2EndDate", strToday);
 
             IEnumerable<Dictionary<string, object>> EmployeePayroll = TalentParam.Instance.GetData("PHRPA0003", param, MenuId, Token, ref Message);
 
@@ -237,37 +237,37 @@ namespace SoldeVex.PriveBex.Business.Talent
                 // Get Employee Data
                 param.Clear();
                 param.Add("0EmployeeID", item.EmployeeID.ToString());
-                param.Add("3StartDate", strToday);
-                param.Add("5EndDate", strToday);
+                param.Add("4StartDate", strToday);
+                param.Add("2EndDate", strToday);
 
                 var emp = TalentParam.Instance.GetData("PHRPA0001", param, MenuId, Token, ref Message).FirstOrDefault();
 
                 // Get Category
                 param.Clear();
-                param.Add("3MinScore", Score);
-                param.Add("5MaxScore", Score);
+                param.Add("4MinScore", Score);
+                param.Add("2MaxScore", Score);
                 var category = TalentParam.Instance.GetData("PHRTLSUMCATEGORY", param, MenuId, Token, ref Message).FirstOrDefault();
 
                 // Get Job
                 param.Clear();
-                param.Add("3StartDate", strToday);
-                param.Add("5EndDate", strToday);
+                param.Add("4StartDate", strToday);
+                param.Add("2EndDate", strToday);
                 param.Add("0ObjectID", item.Job.ToString());
                 param.Add("0ObjectClass", "J");
                 var job = TalentParam.Instance.GetData("PHROM0001", param, MenuId, Token, ref Message).FirstOrDefault();
 
                 // Get Position
                 param.Clear();
-                param.Add("3StartDate", strToday);
-                param.Add("5EndDate", strToday);
+                param.Add("4StartDate", strToday);
+                param.Add("2EndDate", strToday);
                 param.Add("0ObjectID", item.Position.ToString());
                 param.Add("0ObjectClass", "P");
                 var position = TalentParam.Instance.GetData("PHROM0001", param, MenuId, Token, ref Message).FirstOrDefault();
 
                 // Get Organization
                 param.Clear();
-                param.Add("3StartDate", strToday);
-                param.Add("5EndDate", strToday);
+                param.Add("4StartDate", strToday);
+                param.Add("2EndDate", strToday);
                 param.Add("0ObjectID", item.Organization.ToString());
                 param.Add("0ObjectClass", "O");
                 var organization = TalentParam.Instance.GetData("PHROM0001", param, MenuId, Token, ref Message).FirstOrDefault();
@@ -306,8 +306,8 @@ namespace SoldeVex.PriveBex.Business.Talent
             if (!string.IsNullOrWhiteSpace(JobLevel)) { param.Add("0JobLevel", JobLevel.ToString()); }
             if (!string.IsNullOrWhiteSpace(JobFunction)) { param.Add("0JobFunction", JobFunction.ToString()); }
             param.Add("0ObjectClass", "J");
-            param.Add("3StartDate", strToday);
-            param.Add("5EndDate", strToday);
+            param.Add("4StartDate", strToday);
+            param.Add("2EndDate", strToday);
             IEnumerable<Dictionary<string, object>> JobList = TalentParam.Instance.GetData("PHROM0018", param, MenuId, Token, ref Message);
 
 
@@ -317,8 +317,8 @@ namespace SoldeVex.PriveBex.Business.Talent
             if (!string.IsNullOrWhiteSpace(PayrollArea)) { param.Add("0PayrollArea", PayrollArea.ToString()); }
             if (!string.IsNullOrWhiteSpace(PayrollClass)) { param.Add("0PayrollClass", PayrollClass.ToString()); }
             param.Add("0ObjectClass", "J");
-            param.Add("3StartDate", strToday);
-            param.Add("5EndDate", strToday);
+            param.Add("4StartDate", strToday);
+            param.Add("2EndDate", strToday);
             IEnumerable<Dictionary<string, object>> JobPayroll = TalentParam.Instance.GetData("PHROM0014", param, MenuId, Token, ref Message);
 
             var List = JobList.GroupJoin(JobPayroll,
@@ -333,6 +333,7 @@ namespace SoldeVex.PriveBex.Business.Talent
                 if (!Result.success)
                 {
                     Result.message = null;
+                    Result.success = true;
                     continue;
                 }
 
@@ -349,16 +350,16 @@ namespace SoldeVex.PriveBex.Business.Talent
 
                 // Get Job
                 param.Clear();
-                param.Add("3StartDate", strToday);
-                param.Add("5EndDate", strToday);
+                param.Add("4StartDate", strToday);
+                param.Add("2EndDate", strToday);
                 param.Add("0ObjectID", item["ObjectID"].ToString());
                 param.Add("0ObjectClass", "J");
                 var job = TalentParam.Instance.GetData("PHROM0001", param, MenuId, Token, ref Message).FirstOrDefault();
 
                 // Get Category
                 param.Clear();
-                param.Add("3MinScore", Score);
-                param.Add("5MaxScore", Score);
+                param.Add("4MinScore", Score);
+                param.Add("2MaxScore", Score);
                 var category = TalentParam.Instance.GetData("PHRTLSUMCATEGORY", param, MenuId, Token, ref Message).FirstOrDefault();
 
 
