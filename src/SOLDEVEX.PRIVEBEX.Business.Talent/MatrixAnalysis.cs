@@ -273,7 +273,7 @@ namespace SoldeVex.PriveBex.Business.Talent
                     var _currJob = EmployeeHarcode["Job"].ToString();
                     
                     WhClause.Clear();
-                    WhClause.Add(new WhereClause() { FieldName = "ObjectID", Operator = WhereClauseOperator.GreaterEqualThan, TargetValue = _currJob });
+                    WhClause.Add(new WhereClause() { FieldName = "ObjectID", Operator = WhereClauseOperator.Equal, TargetValue = _currJob });
                     
                     var ListDutyResp = db.GetData("PHROM0046", WhClause);
 
@@ -1334,7 +1334,7 @@ namespace SoldeVex.PriveBex.Business.Talent
 
             public bool GetDataByPayClass(Dictionary<string, object> a)
             {
-                return a["PayClass"].ToString() == PayClass;
+                return a["PayrollClass"].ToString() == PayClass;
             }
 
             public bool GetDataByPayGrade(Dictionary<string, object> a)
