@@ -378,7 +378,7 @@ namespace SoldeVex.PriveBex.Business.Talent
 
                         var ListPayParam = db.GetData("PHRPYCU0307", WhClause);
 
-                        var _EncryptPayParam = ListPayParam.FirstOrDefault()["Value"].ToString();
+                        var _EncryptPayParam = ListPayParam.FirstOrDefault()?["Value"].ToString();
 
                         #endregion
 
@@ -995,6 +995,8 @@ namespace SoldeVex.PriveBex.Business.Talent
             var EmpFilter = new GetValue();
             EmpFilter.CompanyID = CompanyID;
             EmpFilter.EmployeeArea = EmployeeArea;
+            EmpFilter.EmployeeIDFrom = EmployeeIDFrom;
+            EmpFilter.EmployeeIDTo = EmployeeIDTo;
             EmpFilter.EmployeeOffice = EmployeeOffice;
             EmpFilter.Organization = Organization;
             EmpFilter.PayClass = PayClass;
@@ -1023,6 +1025,8 @@ namespace SoldeVex.PriveBex.Business.Talent
                 ListPA2 = ListPA2.Where(EmpFilter.GetDataByOffice);
             if(!string.IsNullOrEmpty(EmpFilter.Organization))
                 ListPA2 = ListPA2.Where(EmpFilter.GetDataByOrg);
+            if(!string.IsNullOrEmpty(EmpFilter.EmployeeIDFrom) || !string.IsNullOrEmpty(EmpFilter.EmployeeIDTo))
+                ListPA2 = ListPA2.Where(EmpFilter.GetDataByEmployeeID);
             #endregion
 
             #region "Get Employee payroll"
@@ -1261,12 +1265,12 @@ namespace SoldeVex.PriveBex.Business.Talent
 
                                     if (ListEmployeName.Count() > 0)
                                     {
-                                        Items["FullName"] = (ListEmployeName.Where(a => a["EmployeeID"].ToString() == Items["EmployeeID"].ToString()).FirstOrDefault()["FullName"]).ToString();
+                                        Items["FullName"] = (ListEmployeName.Where(a => a["EmployeeID"].ToString() == Items["EmployeeID"].ToString()).FirstOrDefault()?["FullName"])?.ToString() ?? "";
                                     }
 
                                     if (ListEmployeOrg.Count() > 0)
                                     {
-                                        Items["Organization"] = (ListEmployeOrg.Where(a => a["EmployeeID"].ToString() == Items["EmployeeID"].ToString()).FirstOrDefault()["Organization"]).ToString();
+                                        Items["Organization"] = (ListEmployeOrg.Where(a => a["EmployeeID"].ToString() == Items["EmployeeID"].ToString()).FirstOrDefault()?["Organization"])?.ToString() ?? "";
                                     }
                                 }
 
@@ -1296,6 +1300,8 @@ namespace SoldeVex.PriveBex.Business.Talent
             public string Organization { get; set; }
             public string EmployeeArea { get; set; }
             public string EmployeeOffice { get; set; }
+            public string EmployeeIDFrom { get; set; }
+            public string EmployeeIDTo { get; set; }
 
             public bool GetDataByCompany(Dictionary<string, object> a)
             {
@@ -1315,6 +1321,13 @@ namespace SoldeVex.PriveBex.Business.Talent
             public bool GetDataByOffice(Dictionary<string, object> a)
             {
                 return a["EmployeeOffice"].ToString() == EmployeeOffice;
+            }
+
+            // A range, or the one employee where only one end is given, as the pay grade filter does.
+            public bool GetDataByEmployeeID(Dictionary<string, object> a)
+            {
+                return a["EmployeeID"].ToString().CompareTo(string.IsNullOrEmpty(EmployeeIDFrom) ? EmployeeIDTo : EmployeeIDFrom) >= 0
+                    && a["EmployeeID"].ToString().CompareTo(string.IsNullOrEmpty(EmployeeIDTo) ? EmployeeIDFrom : EmployeeIDTo) <= 0;
             }
 
             #endregion

@@ -182,7 +182,7 @@ namespace SoldeVex.PriveBex.Business.Talent
                                     x2 => x2["Job"].ToString(),
                                     y3 => y3["ObjectID"].ToString(),
                                     (x2, tb) => new { x2, tb })
-                .SelectMany(a => a.tb.DefaultIfEmpty(), (a, result) => a.x2).ToList();
+                .Where(a => a.tb.Any() || string.IsNullOrWhiteSpace(JobLevel + JobFamily + JobFunction)).Select(a => a.x2).ToList();
 
             // get data employee payroll
             param.Clear();
@@ -200,12 +200,13 @@ namespace SoldeVex.PriveBex.Business.Talent
             && a["PayrollGrade"].ToString().CompareTo(PayGradeTo) <= 0);
             }
 
+            bool PayFilter = !string.IsNullOrWhiteSpace(PayType + PayArea + PayClass) || (!string.IsNullOrWhiteSpace(PayGradeFrom) && !string.IsNullOrWhiteSpace(PayGradeTo));
             var data = List.GroupJoin(
                 EmployeePayroll,
                 x2 => x2["EmployeeID"].ToString(),
                 y3 => y3["EmployeeID"].ToString(),
                 (x2, tb) => new { x2, tb })
-                .SelectMany(a => a.tb.DefaultIfEmpty(),
+                .SelectMany(a => PayFilter ? a.tb : a.tb.DefaultIfEmpty(),
                 (a, result) => new EmployeeData
                 {
                     EmployeeID = a.x2["EmployeeID"].ToString(),
@@ -325,7 +326,7 @@ namespace SoldeVex.PriveBex.Business.Talent
                                     x2 => x2["ObjectID"].ToString(),
                                     y3 => y3["ObjectID"].ToString(),
                                     (x2, tb) => new { x2, tb })
-                .SelectMany(a => a.tb.DefaultIfEmpty(), (a, result) => a.x2).ToList();
+                .Where(a => a.tb.Any() || string.IsNullOrWhiteSpace(PayrollType + PayrollArea + PayrollClass)).Select(a => a.x2).ToList();
 
             foreach (var item in List)
             {

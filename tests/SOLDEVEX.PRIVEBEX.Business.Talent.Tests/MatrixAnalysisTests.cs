@@ -50,6 +50,9 @@ namespace SoldeVex.PriveBex.Business.Talent.Tests
         [Fact]
         public void GetSalaryReviewDecryptsThePayOfTheComparedWageTypesOfTheLastYears()
         {
+            TestDatabase.Execute(string.Format("INSERT INTO PHRPA0004 VALUES ('E6', '{0}0101', '{0}1231', '1000', '3000')", Year));
+            Assert.Equal(Year + " 3000", TestDatabase.Columns(MatrixAnalysis.Instance.GetSalaryReview("E6").data, "Year", "Amount"));
+
             TestDatabase.Execute("INSERT INTO PHRPYCU0307 VALUES ('ENCRYPTPAYROLL', '20000101', '99991231', '1')");
             TestDatabase.Execute(string.Format("INSERT INTO PHRPA0004 VALUES ('E8', '{0}0101', '{0}1231', '1000', '{1}'), ('E8', '{2}0101', '{2}1231', '1000', '{3}'), "
                 + "('E8', '{4}0101', '{4}1231', '9000', '{5}'), ('E8', '{4}0101', '{4}1231', '1100', '{6}')",
@@ -125,6 +128,27 @@ namespace SoldeVex.PriveBex.Business.Talent.Tests
         {
             Assert.Equal("E2 Bob O1 | E3 Carol O2", TestDatabase.Columns(MatrixAnalysis.Instance.GetDetailEmployeeQuadrant(Matrix, Employees(""), "B5").data,
                 "EmployeeID", "FullName", "Organization"));
+
+            Dictionary<string, object> employees = Employees("");
+            employees["EmployeeIDFrom"] = "E1";
+            employees["EmployeeIDTo"] = "E2";
+            Assert.Equal("E2", TestDatabase.Columns(MatrixAnalysis.Instance.GetDetailEmployeeQuadrant(Matrix, employees, "B5").data, "EmployeeID"));
+        }
+
+        [Fact]
+        public void GetDetailEmployeeQuadrantKeepsAnEmployeeWithoutNameOrOrganisationOnTheDate()
+        {
+            string yesterday = DateTime.Now.AddDays(-1).ToString("yyyyMMdd");
+            TestDatabase.Execute(string.Format("INSERT INTO PHRPA0002 VALUES ('E5', '{0}', '99991231', 'C01', 'A1', 'OF1', '1', '1', '1', 'PG1', 'O1', 'J20', 'P2'); "
+                + "INSERT INTO PHRPA0003 VALUES ('E5', '{0}', '99991231', 'T1', 'AR1', 'C1', 'G3'); "
+                + "INSERT INTO PHRTL0001 VALUES ('E5', '20000101', '{1}', '1', 50), ('E5', '20000101', '{1}', '2', 50)", Matrix["Date"], yesterday));
+
+            SolreraResult result = MatrixAnalysis.Instance.GetDetailEmployeeQuadrant(new Dictionary<string, object> { { "MatrixAnalysisType", "NB" }, { "Date", yesterday } },
+                Employees(""), "B1");
+            TestDatabase.Execute("DELETE FROM PHRPA0002 WHERE EmployeeID = 'E5'");
+
+            Assert.True(result.success);
+            Assert.Equal("E5  ", TestDatabase.Columns(result.data, "EmployeeID", "FullName", "Organization"));
         }
     }
 }

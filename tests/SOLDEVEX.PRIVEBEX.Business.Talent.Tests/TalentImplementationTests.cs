@@ -34,6 +34,10 @@ namespace SoldeVex.PriveBex.Business.Talent.Tests
 
             Assert.Equal("E1 Alice G5 J10 - Manager O1 - Finance P1 - Finance Manager High 101.67 | E2 Bob G3 J20 - Analyst O1 - Finance P2 - Finance Analyst Low 45.00",
                 TestDatabase.Columns(result.data, "Employee", "EmployeeName", "EmployeeGrade", "Job", "Organization", "Position", "Category", "Score"));
+            Assert.Equal("E1", TestDatabase.Columns(TalentImplementation.Instance.SuccesionPlanning("J10", "", "", "", "", "", "", "", "", "", "O1", "", "", "", "", "L3", "", "", "TOKEN1", "").data,
+                "Employee"));
+            Assert.Equal("E2 G3", TestDatabase.Columns(TalentImplementation.Instance.SuccesionPlanning("J10", "", "", "", "", "", "", "", "G3", "G4", "O1", "", "", "", "", "", "", "", "TOKEN1", "").data,
+                "Employee", "EmployeeGrade"));
         }
 
         [Fact]
@@ -43,6 +47,10 @@ namespace SoldeVex.PriveBex.Business.Talent.Tests
 
             Assert.True(result.success);
             Assert.Equal("J10 Manager Low 45.00 | J20 Analyst Medium 75.00", TestDatabase.Columns(result.data, "Job", "JobDesc", "Category", "Score"));
+
+            TestDatabase.Execute("INSERT INTO PHROM0014 VALUES ('J20', 'J', '20000101', '99991231', 'T2', 'AR1', 'C1', 9000000, 11000000, 13000000)");
+            Assert.Equal("J20", TestDatabase.Columns(TalentImplementation.Instance.CareerPlanning("E2", "", "", "T2", "", "", "", "", "", "", "TOKEN1", "").data, "Job"));
+            Assert.Equal("J10 | J20", TestDatabase.Columns(TalentImplementation.Instance.CareerPlanning("E2", "", "", "", "", "", "", "", "", "", "TOKEN1", "").data, "Job"));
         }
     }
 }

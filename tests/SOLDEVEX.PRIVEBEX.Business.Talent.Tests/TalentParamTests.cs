@@ -41,6 +41,10 @@ namespace SoldeVex.PriveBex.Business.Talent.Tests
             Assert.Equal("E1,E2,E3,E4", Read("PHRPA0002", null, "ALL", "EmployeeID"));
             Assert.Equal("E1,E2", Read("PHRPA0002", null, "ONE", "EmployeeID"));
             Assert.Equal("E3,E4", Read("PHRPA0002", null, "LIST", "EmployeeID"));
+
+            SolreraMessage message = new SolreraMessage();
+            Assert.Empty(TalentParam.Instance.GetData("PHRPA0002", null, "ONE", "NOTOKEN", ref message));
+            Assert.Equal(MessageType.Error, message.type);
         }
 
         [Fact]

@@ -121,6 +121,7 @@ namespace SoldeVex.PriveBex.Business.Talent
             }
             catch (Exception ex)
             {
+                result = new List<Dictionary<string, object>>();
                 _msg.type = MessageType.Error;
                 _msg.text = ex.InnerException == null ? ex.Message :
                     ex.InnerException.InnerException == null ? ex.InnerException.Message :
