@@ -26,7 +26,7 @@ namespace SoldeVex.PriveBex.Business.Talent
             List<WhereClause> _Whereclause = new List<WhereClause>();
             foreach (KeyValuePair<string, object> x in _param)
             {
-                string key = x.Key.ToString();
+                string key = x.Key;
                 string value = x.Value.ToString();
                 switch (key.Substring(0, 1))
                 {
@@ -79,33 +79,20 @@ namespace SoldeVex.PriveBex.Business.Talent
                             Dictionary<string, object> _res = result.ElementAt(0);
                             foreach (Dictionary<string, object> ath in auth)
                             {
-                                Func<Dictionary<string, object>, string> keySelector = null;
-                                
                                 var key = ath.FirstOrDefault().Value.ToString();
                                 if (_res.ContainsKey(key))
                                 {
                                     if (ath.ElementAt(1).Value.ToString() != "*")
                                     {
-                                        Func<Dictionary<string, object>, bool> predicate = null;
                                         var value = ath.ElementAt(1).Value.ToString().Split(',');
                                         if (value.Length > 1)
                                         {
-                                            var x = result;
-                                            var y = value;
-                                            if (keySelector == null)
-                                            {
-                                                keySelector = p => p[key].ToString();
-                                            }
-                                            result = x.Join(y, keySelector, v => v, (p, v) => p).ToList();
+                                            result = result.Join(value, p => p[key].ToString(), v => v, (p, v) => p).ToList();
 
                                         }
                                         else
                                         {
-                                            if (predicate == null)
-                                            {
-                                                predicate = x => x[key].ToString() == value[0].ToString();
-                                            }
-                                            result = result.Where(predicate).ToList();
+                                            result = result.Where(x => x[key].ToString() == value[0]).ToList();
                                         }
                                 }
                             }
