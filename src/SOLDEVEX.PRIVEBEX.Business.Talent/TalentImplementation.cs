@@ -56,13 +56,6 @@ namespace SoldeVex.PriveBex.Business.Talent
             param.Add("4StartDate", strToday);
             param.Add("2EndDate", strToday);
 
-            IEnumerable<Dictionary<string, object>> EmployeeData = TalentParam.Instance.GetData("PHRPA0001", param, MenuId, Token, ref Message);
-
-            param.Clear();
-            param.Add("0EmployeeID", EmpID);
-            param.Add("4StartDate", strToday);
-            param.Add("2EndDate", strToday);
-
             IEnumerable<Dictionary<string, object>> EmployeeQualList = TalentParam.Instance.GetData("PHRPA0045", param, MenuId, Token, ref Message);
 
             foreach (Dictionary<string, object> item in JobQualList)
@@ -96,7 +89,7 @@ namespace SoldeVex.PriveBex.Business.Talent
                 decimal EmpReq = 0;
 
                 decimal MaxScore = QDetail != null ? decimal.Parse(QDetail["Score"].ToString()) : 0;
-                decimal isExist = 0;
+                decimal EmpScore = 0;
                 string EmpInd = "";
                 string EmpDesc = "";
                 string JobDesc = QDetail != null ? QDetail["ScoringDescription"].ToString() : "";
@@ -114,7 +107,7 @@ namespace SoldeVex.PriveBex.Business.Talent
                     && a["IndexScore"].ToString() == EDetail["Proficiency"].ToString()).FirstOrDefault();
 
                     EmpReq = EDetail != null ? decimal.Parse(EDetail["Proficiency"].ToString()) : 0;
-                    isExist = EmpQDetail != null ? decimal.Parse(EmpQDetail["Score"].ToString()) : 0;
+                    EmpScore = EmpQDetail != null ? decimal.Parse(EmpQDetail["Score"].ToString()) : 0;
                     EmpInd = EDetail != null ? EDetail["Proficiency"].ToString() : "";
                     EmpDesc = EmpQDetail != null ? EmpQDetail["ScoringDescription"].ToString() : "";
 
@@ -123,12 +116,12 @@ namespace SoldeVex.PriveBex.Business.Talent
 
                 decimal Weight = decimal.Parse(item["Weight"].ToString());
                 decimal Gap = EmpReq - JobReq;
-                decimal Score = isExist > 0 && MaxScore > 0 ? Math.Round((isExist / MaxScore) * 100, 2) : 0;
+                decimal Score = EmpScore > 0 && MaxScore > 0 ? Math.Round((EmpScore / MaxScore) * 100, 2) : 0;
 
                 data.Add("JobRequirement", item["Proficiency"].ToString());
-                data.Add("JobRequirementDesc", item["Proficiency"].ToString() + " - " + JobDesc.ToString());
-                data.Add("EmployeeProfile", EmpInd.ToString());
-                data.Add("EmployeeProfileDesc", EmpDesc.ToString());
+                data.Add("JobRequirementDesc", item["Proficiency"].ToString() + " - " + JobDesc);
+                data.Add("EmployeeProfile", EmpInd);
+                data.Add("EmployeeProfileDesc", EmpDesc);
                 data.Add("Gap", Gap.ToString());
                 data.Add("Score", string.Format("{0:0.00}", Score));
                 data.Add("Weight", string.Format("{0:0.00}", item["Weight"].ToString()));
@@ -155,15 +148,15 @@ namespace SoldeVex.PriveBex.Business.Talent
             // get data employee
             param.Clear();
 
-            if (!string.IsNullOrWhiteSpace(CompanyID)) { param.Add("0CompanyID", CompanyID.ToString()); }
-            if (!string.IsNullOrWhiteSpace(EmployeeArea)) { param.Add("0EmployeeArea", EmployeeArea.ToString()); }
-            if (!string.IsNullOrWhiteSpace(EmployeeOffice)) { param.Add("0EmployeeOffice", EmployeeOffice.ToString()); }
-            if (!string.IsNullOrWhiteSpace(EmployeeStatus)) { param.Add("0EmployeeStatus", EmployeeStatus.ToString()); }
-            if (!string.IsNullOrWhiteSpace(EmployeeType)) { param.Add("0EmployeeType", EmployeeType.ToString()); }
-            if (!string.IsNullOrWhiteSpace(EmployeeSubType)) { param.Add("0EmployeeSubType", EmployeeSubType.ToString()); }
-            if (!string.IsNullOrWhiteSpace(Organization)) { param.Add("0Organization", Organization.ToString()); }
-            if (!string.IsNullOrWhiteSpace(PayrollGroup)) { param.Add("0PayrollGroup", PayrollGroup.ToString()); }
-            if (!string.IsNullOrWhiteSpace(JobEmployee)) { param.Add("0Job", JobEmployee.ToString()); }
+            if (!string.IsNullOrWhiteSpace(CompanyID)) { param.Add("0CompanyID", CompanyID); }
+            if (!string.IsNullOrWhiteSpace(EmployeeArea)) { param.Add("0EmployeeArea", EmployeeArea); }
+            if (!string.IsNullOrWhiteSpace(EmployeeOffice)) { param.Add("0EmployeeOffice", EmployeeOffice); }
+            if (!string.IsNullOrWhiteSpace(EmployeeStatus)) { param.Add("0EmployeeStatus", EmployeeStatus); }
+            if (!string.IsNullOrWhiteSpace(EmployeeType)) { param.Add("0EmployeeType", EmployeeType); }
+            if (!string.IsNullOrWhiteSpace(EmployeeSubType)) { param.Add("0EmployeeSubType", EmployeeSubType); }
+            if (!string.IsNullOrWhiteSpace(Organization)) { param.Add("0Organization", Organization); }
+            if (!string.IsNullOrWhiteSpace(PayrollGroup)) { param.Add("0PayrollGroup", PayrollGroup); }
+            if (!string.IsNullOrWhiteSpace(JobEmployee)) { param.Add("0Job", JobEmployee); }
             param.Add("4StartDate", strToday);
             param.Add("2EndDate", strToday);
             IEnumerable<Dictionary<string, object>> EmployeeList = TalentParam.Instance.GetData("PHRPA0002", param, MenuId, Token, ref Message);
@@ -179,16 +172,16 @@ namespace SoldeVex.PriveBex.Business.Talent
             IEnumerable<Dictionary<string, object>> JobList = TalentParam.Instance.GetData("PHROM0018", param, MenuId, Token, ref Message);
 
             var List = EmployeeList.GroupJoin(JobList,
-                                    x2 => x2["Job"].ToString(),
-                                    y3 => y3["ObjectID"].ToString(),
-                                    (x2, tb) => new { x2, tb })
-                .Where(a => a.tb.Any() || string.IsNullOrWhiteSpace(JobLevel + JobFamily + JobFunction)).Select(a => a.x2).ToList();
+                                    employee => employee["Job"].ToString(),
+                                    job => job["ObjectID"].ToString(),
+                                    (employee, jobs) => new { employee, jobs })
+                .Where(a => a.jobs.Any() || string.IsNullOrWhiteSpace(JobLevel + JobFamily + JobFunction)).Select(a => a.employee).ToList();
 
             // get data employee payroll
             param.Clear();
-            if (!string.IsNullOrWhiteSpace(PayType)) { param.Add("0PayrollType", PayType.ToString()); }
-            if (!string.IsNullOrWhiteSpace(PayArea)) { param.Add("0PayrollArea", PayArea.ToString()); }
-            if (!string.IsNullOrWhiteSpace(PayClass)) { param.Add("0PayrollClass", PayClass.ToString()); }
+            if (!string.IsNullOrWhiteSpace(PayType)) { param.Add("0PayrollType", PayType); }
+            if (!string.IsNullOrWhiteSpace(PayArea)) { param.Add("0PayrollArea", PayArea); }
+            if (!string.IsNullOrWhiteSpace(PayClass)) { param.Add("0PayrollClass", PayClass); }
             param.Add("4StartDate", strToday);
             param.Add("2EndDate", strToday);
 
@@ -203,21 +196,21 @@ namespace SoldeVex.PriveBex.Business.Talent
             bool PayFilter = !string.IsNullOrWhiteSpace(PayType + PayArea + PayClass) || (!string.IsNullOrWhiteSpace(PayGradeFrom) && !string.IsNullOrWhiteSpace(PayGradeTo));
             var data = List.GroupJoin(
                 EmployeePayroll,
-                x2 => x2["EmployeeID"].ToString(),
-                y3 => y3["EmployeeID"].ToString(),
-                (x2, tb) => new { x2, tb })
-                .SelectMany(a => PayFilter ? a.tb : a.tb.DefaultIfEmpty(),
-                (a, result) => new EmployeeData
+                employee => employee["EmployeeID"].ToString(),
+                payroll => payroll["EmployeeID"].ToString(),
+                (employee, payrolls) => new { employee, payrolls })
+                .SelectMany(a => PayFilter ? a.payrolls : a.payrolls.DefaultIfEmpty(),
+                (a, payroll) => new EmployeeData
                 {
-                    EmployeeID = a.x2["EmployeeID"].ToString(),
-                    Job = a.x2["Job"].ToString(),
-                    Organization = a.x2["Organization"].ToString(),
-                    Position = a.x2["Position"].ToString(),
-                    PayrollGrade = result != null ? result["PayrollGrade"].ToString() : ""
+                    EmployeeID = a.employee["EmployeeID"].ToString(),
+                    Job = a.employee["Job"].ToString(),
+                    Organization = a.employee["Organization"].ToString(),
+                    Position = a.employee["Position"].ToString(),
+                    PayrollGrade = payroll != null ? payroll["PayrollGrade"].ToString() : ""
                 }).ToList();
 
             // Competency Result
-            foreach (var item in data.ToList())
+            foreach (var item in data)
             {
                 if (item == null)
                 {
@@ -237,7 +230,7 @@ namespace SoldeVex.PriveBex.Business.Talent
 
                 // Get Employee Data
                 param.Clear();
-                param.Add("0EmployeeID", item.EmployeeID.ToString());
+                param.Add("0EmployeeID", item.EmployeeID);
                 param.Add("4StartDate", strToday);
                 param.Add("2EndDate", strToday);
 
@@ -253,7 +246,7 @@ namespace SoldeVex.PriveBex.Business.Talent
                 param.Clear();
                 param.Add("4StartDate", strToday);
                 param.Add("2EndDate", strToday);
-                param.Add("0ObjectID", item.Job.ToString());
+                param.Add("0ObjectID", item.Job);
                 param.Add("0ObjectClass", "J");
                 var job = TalentParam.Instance.GetData("PHROM0001", param, MenuId, Token, ref Message).FirstOrDefault();
 
@@ -261,7 +254,7 @@ namespace SoldeVex.PriveBex.Business.Talent
                 param.Clear();
                 param.Add("4StartDate", strToday);
                 param.Add("2EndDate", strToday);
-                param.Add("0ObjectID", item.Position.ToString());
+                param.Add("0ObjectID", item.Position);
                 param.Add("0ObjectClass", "P");
                 var position = TalentParam.Instance.GetData("PHROM0001", param, MenuId, Token, ref Message).FirstOrDefault();
 
@@ -269,7 +262,7 @@ namespace SoldeVex.PriveBex.Business.Talent
                 param.Clear();
                 param.Add("4StartDate", strToday);
                 param.Add("2EndDate", strToday);
-                param.Add("0ObjectID", item.Organization.ToString());
+                param.Add("0ObjectID", item.Organization);
                 param.Add("0ObjectClass", "O");
                 var organization = TalentParam.Instance.GetData("PHROM0001", param, MenuId, Token, ref Message).FirstOrDefault();
 
@@ -277,12 +270,12 @@ namespace SoldeVex.PriveBex.Business.Talent
                 DataResult.Add("Action", "");
                 DataResult.Add("Category", category != null ? category["Category"].ToString() : "");
                 DataResult.Add("Chart", "");
-                DataResult.Add("Employee", item.EmployeeID.ToString());
+                DataResult.Add("Employee", item.EmployeeID);
                 DataResult.Add("EmployeeName", emp != null ? emp["FullName"].ToString() : "");
-                DataResult.Add("EmployeeGrade", item.PayrollGrade.ToString());
-                DataResult.Add("Job", job != null ? item.Job.ToString() + " - " + job["ObjectDescription"].ToString() : "");
-                DataResult.Add("Organization", organization != null ? item.Organization.ToString() + " - " + organization["ObjectDescription"].ToString() : "");
-                DataResult.Add("Position", position != null ? item.Position.ToString() + " - " + position["ObjectDescription"].ToString() : "");
+                DataResult.Add("EmployeeGrade", item.PayrollGrade);
+                DataResult.Add("Job", job != null ? item.Job + " - " + job["ObjectDescription"].ToString() : "");
+                DataResult.Add("Organization", organization != null ? item.Organization + " - " + organization["ObjectDescription"].ToString() : "");
+                DataResult.Add("Position", position != null ? item.Position + " - " + position["ObjectDescription"].ToString() : "");
                 DataResult.Add("Score", Score > 0 ? string.Format("{0:0.00}", Math.Round(Score, 2)) : string.Format("{0:0.00}", 0));
 
                 DataDetailCompetency.Add(DataResult);
@@ -303,9 +296,9 @@ namespace SoldeVex.PriveBex.Business.Talent
             string strToday = DateConverter.Instance.DatetimeToDateStrDB8(DateTime.Now);
 
             param.Clear();
-            if (!string.IsNullOrWhiteSpace(JobFamily)) { param.Add("0JobFamily", JobFamily.ToString()); }
-            if (!string.IsNullOrWhiteSpace(JobLevel)) { param.Add("0JobLevel", JobLevel.ToString()); }
-            if (!string.IsNullOrWhiteSpace(JobFunction)) { param.Add("0JobFunction", JobFunction.ToString()); }
+            if (!string.IsNullOrWhiteSpace(JobFamily)) { param.Add("0JobFamily", JobFamily); }
+            if (!string.IsNullOrWhiteSpace(JobLevel)) { param.Add("0JobLevel", JobLevel); }
+            if (!string.IsNullOrWhiteSpace(JobFunction)) { param.Add("0JobFunction", JobFunction); }
             param.Add("0ObjectClass", "J");
             param.Add("4StartDate", strToday);
             param.Add("2EndDate", strToday);
@@ -314,19 +307,19 @@ namespace SoldeVex.PriveBex.Business.Talent
 
             // Job Payroll
             param.Clear();
-            if (!string.IsNullOrWhiteSpace(PayrollType)) { param.Add("0PayrollType", PayrollType.ToString()); }
-            if (!string.IsNullOrWhiteSpace(PayrollArea)) { param.Add("0PayrollArea", PayrollArea.ToString()); }
-            if (!string.IsNullOrWhiteSpace(PayrollClass)) { param.Add("0PayrollClass", PayrollClass.ToString()); }
+            if (!string.IsNullOrWhiteSpace(PayrollType)) { param.Add("0PayrollType", PayrollType); }
+            if (!string.IsNullOrWhiteSpace(PayrollArea)) { param.Add("0PayrollArea", PayrollArea); }
+            if (!string.IsNullOrWhiteSpace(PayrollClass)) { param.Add("0PayrollClass", PayrollClass); }
             param.Add("0ObjectClass", "J");
             param.Add("4StartDate", strToday);
             param.Add("2EndDate", strToday);
             IEnumerable<Dictionary<string, object>> JobPayroll = TalentParam.Instance.GetData("PHROM0014", param, MenuId, Token, ref Message);
 
             var List = JobList.GroupJoin(JobPayroll,
-                                    x2 => x2["ObjectID"].ToString(),
-                                    y3 => y3["ObjectID"].ToString(),
-                                    (x2, tb) => new { x2, tb })
-                .Where(a => a.tb.Any() || string.IsNullOrWhiteSpace(PayrollType + PayrollArea + PayrollClass)).Select(a => a.x2).ToList();
+                                    job => job["ObjectID"].ToString(),
+                                    payroll => payroll["ObjectID"].ToString(),
+                                    (job, payrolls) => new { job, payrolls })
+                .Where(a => a.payrolls.Any() || string.IsNullOrWhiteSpace(PayrollType + PayrollArea + PayrollClass)).Select(a => a.job).ToList();
 
             foreach (var item in List)
             {
