@@ -97,10 +97,8 @@ namespace SoldeVex.PriveBex.Business.Talent
 
                         var ListQualification = db.GetData("PHROM0001", WhClause);
 
-                        foreach (var _EmployeeQPerspective in ListJobQualification)
+                        foreach (var Items in ListJobQualification)
                         {
-                            var Items = _EmployeeQPerspective;
-
                             var data = new Dictionary<string, object>();
                             data.Add("QualificationID",Items["Qualification"].ToString());
 
@@ -131,10 +129,8 @@ namespace SoldeVex.PriveBex.Business.Talent
 
                     if (ListEmployeeQualification.Count() > 0)
                     {
-                        foreach (var _EmployeeQPerspective in ListEmployeeQualification)
+                        foreach (var Items in ListEmployeeQualification)
                         {
-                            var Items = _EmployeeQPerspective;
-
                             var _getQualification = output.Where(a => a["QualificationID"].ToString() == Items["QualificationID"].ToString());
 
                             if (_getQualification.Count() > 0)
@@ -167,7 +163,6 @@ namespace SoldeVex.PriveBex.Business.Talent
             List<Dictionary<string, object>> output = new List<Dictionary<string, object>>();
             result.success = true;
             string _today = DateConverter.Instance.DatetimeToDateStrDB8(DateTime.Now);
-            string _currentYear = _today.Substring(0, 4);
 
             #endregion
 
@@ -198,7 +193,7 @@ namespace SoldeVex.PriveBex.Business.Talent
                     }
                     #endregion
 
-                    #region "Get History 5 Years"
+                    #region "Get History Years"
 
                     DateTime _MinYear = DateTime.Now.AddYears((_previousYear * -1) + 1);
                     int _currenYear = DateTime.Now.Year;
@@ -252,7 +247,6 @@ namespace SoldeVex.PriveBex.Business.Talent
             SolreraResult result = new SolreraResult();
             SolreraMessage message = new SolreraMessage();
             List<WhereClause> WhClause = new List<WhereClause>();
-            List<Dictionary<string, object>> output = new List<Dictionary<string, object>>();
             result.success = true;
             string _today = DateConverter.Instance.DatetimeToDateStrDB8(DateTime.Now);
 
@@ -305,7 +299,6 @@ namespace SoldeVex.PriveBex.Business.Talent
             List<Dictionary<string, object>> output = new List<Dictionary<string, object>>();
             result.success = true;
             string _today = DateConverter.Instance.DatetimeToDateStrDB8(DateTime.Now);
-            string _currentYear = _today.Substring(0, 4);
 
             #endregion
 
@@ -362,7 +355,7 @@ namespace SoldeVex.PriveBex.Business.Talent
                         }
                         #endregion
 
-                        #region "Get History 5 Years"
+                        #region "Get History Years"
 
                         DateTime _MinYear = DateTime.Now.AddYears((_SalaryComparison * -1) + 1);
                         int _currenYear = DateTime.Now.Year;
@@ -480,7 +473,7 @@ namespace SoldeVex.PriveBex.Business.Talent
                     var scores = new decimal[] { _QualScore, _PerformanceScore, _RespScore, _CompScore };
 
 
-                    for (int i = 0; i <= 3; i++)
+                    for (int i = 0; i < dimensions.Length; i++)
                     {
                         var data = new Dictionary<string, object>();
                         data["Dimension"] = dimensions[i];
@@ -508,8 +501,6 @@ namespace SoldeVex.PriveBex.Business.Talent
 
             SolreraResult result = new SolreraResult();
             SolreraMessage message = new SolreraMessage();
-            List<WhereClause> WhClause = new List<WhereClause>();
-            string _today = DateConverter.Instance.DatetimeToDateStrDB8(DateTime.Now);
             result.success = true;
 
             #endregion
@@ -682,7 +673,6 @@ namespace SoldeVex.PriveBex.Business.Talent
 
             SolreraResult result = new SolreraResult();
             SolreraMessage message = new SolreraMessage();
-            List<WhereClause> WhClause = new List<WhereClause>();
             result.success = true;
             string ProdID = "PHRPA9045";
 
@@ -846,7 +836,6 @@ namespace SoldeVex.PriveBex.Business.Talent
             SolreraResult Result = new SolreraResult();
             SolreraMessage Message = new SolreraMessage();
             List<WhereClause> WhClause = new List<WhereClause>();
-            string _Notes = string.Empty;
             Result.success = true;
             Message.type = MessageType.Success;
 
@@ -943,7 +932,6 @@ namespace SoldeVex.PriveBex.Business.Talent
                                     var _color = _item["Color"].ToString();
 
                                     var _tableID = (RowMaxMA.ToString()) + (ColoumnMaxMA.ToString());
-                                    var _tableID2 = (RowMaxMA.ToString()) + "," + (ColoumnMaxMA.ToString());
                                     decimal _TotalEmployeeQuadt = new decimal();
 
                                     if (ListEmployeeMatrix.Count() > 0)
@@ -1133,7 +1121,6 @@ namespace SoldeVex.PriveBex.Business.Talent
             #region "Variabel"
 
             Dictionary<string, object> createScore = new Dictionary<string, object>();
-            List<WhereClause> whc = new List<WhereClause>();
 
             #endregion
             try
@@ -1259,10 +1246,8 @@ namespace SoldeVex.PriveBex.Business.Talent
                                 var ListEmployeOrg = db.GetData("PHRPA0002", WhClause);
                                 #endregion
 
-                                foreach (var _item in _getFilterMatric)
+                                foreach (var Items in _getFilterMatric)
                                 {
-                                    var Items = _item;
-
                                     if (ListEmployeName.Count() > 0)
                                     {
                                         Items["FullName"] = (ListEmployeName.Where(a => a["EmployeeID"].ToString() == Items["EmployeeID"].ToString()).FirstOrDefault()?["FullName"])?.ToString() ?? "";
