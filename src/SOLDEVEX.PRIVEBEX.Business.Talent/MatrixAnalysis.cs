@@ -62,14 +62,14 @@ namespace SoldeVex.PriveBex.Business.Talent
                 {
                     #region "Variabel"
 
-                    var EmployeeHarcode = ListEmployee.FirstOrDefault();
+                    var EmployeeRecord = ListEmployee.FirstOrDefault();
 
-                    var _jobID = EmployeeHarcode["Job"].ToString();
+                    var _jobID = EmployeeRecord["Job"].ToString();
                     var _objectClass = "J";
 
                     if (_jobID == "")
                     {
-                        _jobID = EmployeeHarcode["Position"].ToString();
+                        _jobID = EmployeeRecord["Position"].ToString();
                         _objectClass = "P";
                     }
                     #endregion
@@ -263,8 +263,8 @@ namespace SoldeVex.PriveBex.Business.Talent
 
                 if (ListEmployee.Count() > 0)
                 {
-                    var EmployeeHarcode = ListEmployee.FirstOrDefault();
-                    var _currJob = EmployeeHarcode["Job"].ToString();
+                    var EmployeeRecord = ListEmployee.FirstOrDefault();
+                    var _currJob = EmployeeRecord["Job"].ToString();
                     
                     WhClause.Clear();
                     WhClause.Add(new WhereClause() { FieldName = "ObjectID", Operator = WhereClauseOperator.Equal, TargetValue = _currJob });
@@ -319,9 +319,9 @@ namespace SoldeVex.PriveBex.Business.Talent
 
                 if (ParamSalCom.Count() > 0)
                 {
-                    GetValue cls = new GetValue();
+                    RowFilter WageTypeFilter = new RowFilter();
                     string _ValueParam = ParamSalCom.FirstOrDefault()["Value1"].ToString();
-                    cls.ListParamStatus = (_ValueParam.Split(',')).ToList();
+                    WageTypeFilter.ListParamStatus = (_ValueParam.Split(',')).ToList();
                     #endregion
 
                     #region "Get Employee Payroll Data"
@@ -330,7 +330,7 @@ namespace SoldeVex.PriveBex.Business.Talent
                     WhClause.Add(new WhereClause() { FieldName = "EmployeeID", Operator = WhereClauseOperator.Equal, TargetValue = EmployeeID });
 
                     var ListEmpPayStructure = db.GetData("PHRPA0004", WhClause);
-                    ListEmpPayStructure = ListEmpPayStructure.Where(cls.GetDataByParam);
+                    ListEmpPayStructure = ListEmpPayStructure.Where(WageTypeFilter.GetDataByParam);
 
                     #endregion
 
@@ -759,14 +759,14 @@ namespace SoldeVex.PriveBex.Business.Talent
 
                 if (ListEmployee.Count() > 0)
                 {
-                    var EmployeeHarcode = ListEmployee.FirstOrDefault();
+                    var EmployeeRecord = ListEmployee.FirstOrDefault();
 
-                    var _jobID = EmployeeHarcode["Job"].ToString();
+                    var _jobID = EmployeeRecord["Job"].ToString();
                     var _objectClass = "J";
 
                     if (string.IsNullOrEmpty(_jobID))
                     {
-                        _jobID = EmployeeHarcode["Position"].ToString();
+                        _jobID = EmployeeRecord["Position"].ToString();
                         _objectClass = "P";
                     }
                     #endregion
@@ -883,7 +883,7 @@ namespace SoldeVex.PriveBex.Business.Talent
 
                     if (ListMapping.Count() > 0)
                     {
-                        var RowMaxMA = 0;
+                        var CurrentRow = 0;
 
                         List<string> EmployeeData = GetEmployeeList(_CompanyID, _EmployeeArea, _EmpIDFrom, _EmpIDTo, _EmployeeOffice, _Organization, _PayClass, _PayGradeTo, _PayGradeFrom,ref Message);
 
@@ -909,18 +909,18 @@ namespace SoldeVex.PriveBex.Business.Talent
                         var RowMax = _RowCount.Max(a => Convert.ToInt32((a)));
                         var ColoumnMax = _ColoumnCount.Max(a => Convert.ToInt32((a)));
 
-                        RowMaxMA = RowMax;
+                        CurrentRow = RowMax;
 
                         for (int AddRow = 1; AddRow <= RowMax; AddRow++)
                         {
 
                             _html.Append(" <tr> ");
 
-                            int ColoumnMaxMA = 1;
+                            int CurrentColumn = 1;
 
                             for (int AddCol = 1; AddCol <= ColoumnMax; AddCol++)
                             {
-                                var ListMappingFilter = ListMapping.Where(a => a["Row"].ToString() == RowMaxMA.ToString() && a["Coloumn"].ToString() == ColoumnMaxMA.ToString());
+                                var ListMappingFilter = ListMapping.Where(a => a["Row"].ToString() == CurrentRow.ToString() && a["Coloumn"].ToString() == CurrentColumn.ToString());
 
                                 if (ListMappingFilter.Count() > 0)
                                 {
@@ -931,7 +931,7 @@ namespace SoldeVex.PriveBex.Business.Talent
                                     var _QuadtName = _item["QuadrantName"].ToString();
                                     var _color = _item["Color"].ToString();
 
-                                    var _tableID = (RowMaxMA.ToString()) + (ColoumnMaxMA.ToString());
+                                    var _tableID = (CurrentRow.ToString()) + (CurrentColumn.ToString());
                                     decimal _TotalEmployeeQuadt = new decimal();
 
                                     if (ListEmployeeMatrix.Count() > 0)
@@ -952,11 +952,11 @@ namespace SoldeVex.PriveBex.Business.Talent
                                     _html.Append(" </td> ");
                                 }
                                 
-                                ColoumnMaxMA += 1;
+                                CurrentColumn += 1;
                             }
                             _html.Append(" </tr> ");
 
-                            RowMaxMA -= 1;
+                            CurrentRow -= 1;
                         }
                         _html.Append("</tbody> </table>  <p>&nbsp;</p> </body> </html>");
 
@@ -980,7 +980,7 @@ namespace SoldeVex.PriveBex.Business.Talent
         {
             #region "Variabel"
 
-            var EmpFilter = new GetValue();
+            var EmpFilter = new RowFilter();
             EmpFilter.CompanyID = CompanyID;
             EmpFilter.EmployeeArea = EmployeeArea;
             EmpFilter.EmployeeIDFrom = EmployeeIDFrom;
@@ -1067,7 +1067,7 @@ namespace SoldeVex.PriveBex.Business.Talent
 
                     if (ListEmpKPI.Count() > 0)
                     {
-                        var EmpFilter = new GetValue();
+                        var EmpFilter = new RowFilter();
                         EmpFilter.XAxis = MatrixParam["AxisXType"].ToString();
                         EmpFilter.YAxis = MatrixParam["AxisYType"].ToString();
 
@@ -1277,7 +1277,7 @@ namespace SoldeVex.PriveBex.Business.Talent
             return Result;
         }
 
-        private class GetValue
+        private class RowFilter
         {
             #region "Organization Filter NB"
 
